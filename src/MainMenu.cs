@@ -31,23 +31,23 @@ public class MainMenu : MonoBehaviour
     {
        
         // Main panel appears only after the seven second loading delay.
-        StartCoroutine(LoaidngScr());
+        StartCoroutine(LoadingScr());
 
 
         // "count" holds how many levels have been finished; missing key gives 0, so every lock
         // stays on.
-        int answer = PlayerPrefs.GetInt("count");
-        print("Var get value: " + answer);
+        int completedCount = PlayerPrefs.GetInt("count");
+        print("Var get value: " + completedCount);
 
         // Hides one lock per finished level; a stored count above lockImages.Length would throw
         // here.
-        for (int countA = 0; countA < answer; countA++)
+        for (int countA = 0; countA < completedCount; countA++)
         {
             lockImages[countA].SetActive(false);
         }
 
         // At 20 finished levels the first selection lock opens, once per scene load.
-        if (answer >= 20 && unLock == false)
+        if (completedCount >= 20 && unLock == false)
         {
             SelectionlockImages[0].SetActive(false);
             unLock = true;
@@ -365,7 +365,7 @@ public class MainMenu : MonoBehaviour
     /// <summary>
     /// Delay is longer than the loading screen's 5.5 seconds.
     /// </summary>
-    IEnumerator LoaidngScr()
+    IEnumerator LoadingScr()
     {
         yield return new WaitForSeconds(7f);
 
