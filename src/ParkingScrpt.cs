@@ -140,9 +140,9 @@ public class ParkingScrpt : MonoBehaviour
             SliderInc = true;
         }
     }
-    public void OnTriggerExit(Collider colll)
+    public void OnTriggerExit(Collider col)
     {
-        if (colll.gameObject.tag == "Finish")
+        if (col.gameObject.tag == "Finish")
         {
             SliderInc = false;
         }
