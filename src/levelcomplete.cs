@@ -21,9 +21,9 @@ public class levelcomplete : MonoBehaviour
     {
 
     }
-    public void OnCollisionEnter(Collision car)
+    public void OnCollisionEnter(Collision coll)
     {
-        if (car.gameObject.tag == "Finish")
+        if (coll.gameObject.tag == "Finish")
         {
             RCCCarControllerV2.SteeringDraw = true;
             Time.timeScale = 0;
@@ -47,7 +47,7 @@ public class levelcomplete : MonoBehaviour
             AdsManager.Instance.ShowHeyzappUnityAndAdmob();
         }
 
-        else if (car.gameObject.tag == "Crash")
+        else if (coll.gameObject.tag == "Crash")
         {
             RCCCarControllerV2.SteeringDraw = true;
             Crash.SetActive(true);
