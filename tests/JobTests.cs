@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of shared/jobs.md, driven through the example's levels and commands. The engine's state is static.
+/// The game's jobs, driven through the example's levels and commands. The engine's state is static.
 /// </summary>
 public class JobTests
 {
@@ -38,7 +38,6 @@ public class JobTests
 
     static float Value(string slider) => Engine.objects.First(o => o.name == slider).GetComponent<Slider>().value;
 
-    // Job 1
     [Fact]
     public void LoadingScreenSpinsThenResetsTimeScaleAndLoadsTheMenuAfterFiveAndAHalfScaledSeconds()
     {
@@ -51,7 +50,6 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
     }
 
-    // Job 2
     [Fact]
     public void MenuHidesOneLockPerFinishedLevelHidesTheBannerAndShowsTheMainPanelAfterSevenSeconds()
     {
@@ -73,7 +71,6 @@ public class JobTests
         Assert.False(Shown("SelectionLock"));
     }
 
-    // Job 3
     [Fact]
     public void MenuPanelsOpenAndCloseAndMoreOpensTheStore()
     {
@@ -89,7 +86,6 @@ public class JobTests
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer", Play(null, "click more"));
     }
 
-    // Job 4
     [Fact]
     public void EscapeAsksBeforeQuittingWithAnAd()
     {
@@ -103,7 +99,6 @@ public class JobTests
         Assert.True(Engine.quit);
     }
 
-    // Job 5
     [Fact]
     public void SoundButtonsPauseAndResumeTheListenerAndSwapEachOtherWithAClick()
     {
@@ -117,7 +112,6 @@ public class JobTests
         Assert.False(Shown("SoundOff"));
     }
 
-    // Job 6
     [Fact]
     public void LevelButtonLoadsThePlayLevelWithAnAdAndOnlyLevelsOneAndTwoResetTimeScale()
     {
@@ -129,7 +123,6 @@ public class JobTests
         Assert.Equal((2, 3, 0f), (Engine.level, MainMenu.LevelSelected, Time.timeScale));
     }
 
-    // Job 7
     [Fact]
     public void CheckpointsLightInTurnAndAFullMeterCompletesTheLevel()
     {
@@ -161,7 +154,6 @@ public class JobTests
         Assert.False(File.Exists("PlayerPrefs.txt"));
     }
 
-    // Job 8
     [Fact]
     public void CrashHitsDrainLifeAndTheHitAtTenFailsOneSecondLater()
     {
@@ -175,7 +167,6 @@ public class JobTests
         Assert.Equal(0, Time.timeScale);
     }
 
-    // Job 9
     [Fact]
     public void FinishingANewLevelRaisesTheCountThatTheNextRunsMenuUnlocks()
     {
@@ -212,7 +203,6 @@ public class JobTests
         Assert.Equal(before, Game.State());
     }
 
-    // Jobs 10 and 11
     [Fact]
     public void SteeringWheelAndMuteToggleFollowTheirObjects()
     {
@@ -224,7 +214,6 @@ public class JobTests
         Assert.False(AudioListener.pause || musicONOFF.isSound);
     }
 
-    // Job 12
     [Fact]
     public void BackButtonQuitsOnlyWhenTheExitAdDoesNotTakeThePress()
     {
