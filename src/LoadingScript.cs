@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using UnityMaterials;
+using UnityEngine.SceneManagement;
 
 public class LoadingScript : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityMaterials;
+using UnityEngine.SceneManagement;
 
 public class MainMenu : MonoBehaviour
 {

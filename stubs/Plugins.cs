@@ -1,9 +1,7 @@
 // Stand-ins for the plug-ins the scripts use, which no registry serves: the ad services (AdsManager,
-// StartApp, and the GoogleMobileAds and UnityMaterials namespaces, only named in `using` lines) and the
+// StartApp, and the GoogleMobileAds namespace, only named in a `using` line) and the
 // car controller's one field. Plain replacements that let the scripts run; they show no real ads.
 using System;
-
-namespace UnityMaterials { }
 
 namespace GoogleMobileAds.Api { }
 

@@ -224,6 +224,8 @@ namespace UnityEngine
     }
 }
 
+namespace UnityEngine.SceneManagement { }
+
 namespace UnityEngine.UI
 {
     public class Slider : MonoBehaviour
